@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class DestroyOnCollision : MonoBehaviour
+{
+    public GameObject objectToDestroy;
+    public float timeToDestroy;
+
+    void OnCollisionEnter2D(Collision2D collision)
+    {
+
+        // Only a collider tagged Ground starts the half-second removal of objectToDestroy.
+        if (collision.collider.CompareTag("Ground"))
+        {
+            Debug.Log("dfdfddddddddddddddddd");
+            Destroy(objectToDestroy, 0.5f);
+        }
+            
+    }
+}

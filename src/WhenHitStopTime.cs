@@ -1,0 +1,60 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Sets Time.timeScale to a low value and then ramps it back up to 1 each frame.
+/// </summary>
+public class WhenHitStopTime : MonoBehaviour
+{
+    float speed;
+    bool restoreTime;
+
+    void Start()
+    {
+        restoreTime = false;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (restoreTime)
+        {
+            if (Time.timeScale < 1f)
+            {
+                // Grows by deltaTime * speed. deltaTime itself is scaled, so the ramp speeds up as
+                // timeScale rises.
+                Time.timeScale += Time.deltaTime * speed;
+            }
+            else
+            {
+                // Clamps the overshoot from the last step so time ends at exactly 1.
+                Time.timeScale = 1f;
+                restoreTime = false;
+            }
+        }
+    }
+
+    public void StopTime(float changeTime, int restoreSpeed, float delay)
+    {
+        speed = restoreSpeed;
+
+        if (delay > 0f)
+        {
+            // A new enumerator is passed here, so this stops nothing that is already running.
+            StopCoroutine(StartTimeAgain(delay));
+            StartCoroutine(StartTimeAgain(delay));
+        }
+        else
+        {
+            restoreTime = true;
+        }
+        Time.timeScale = changeTime;
+    }
+    IEnumerator StartTimeAgain(float amt)
+    {
+        // restoreTime is set before the wait, so the delay does not hold back the ramp.
+        restoreTime = true;
+        yield return new WaitForSecondsRealtime(amt);
+    }
+}
