@@ -3,12 +3,12 @@ using UnityEngine;
 public class ActivationDriveOnSkate : MonoBehaviour
 {
     public Rigidbody2D playerRb;
-    public SkateDrivingController skateContr;
+    public SkateFloating skateContr;
     public GameObject skateAudio;
     void Start()
     {
         playerRb = FindObjectOfType<PlayerController>().gameObject.GetComponent<Rigidbody2D>();
-        skateContr = FindObjectOfType<SkateDrivingController>();
+        skateContr = FindObjectOfType<SkateFloating>();
         skateContr.enabled = false;
     }
 

@@ -91,7 +91,7 @@ public class PlayerController : MonoBehaviour
 
     public float timeToConstraint = 2.5f;
 
-    public SoundManager soundManager;
+    public AudioManager soundManager;
 
     public float slowDownSpeedBall;
     public float jumpForceBall;

@@ -5,7 +5,7 @@ using UnityEngine;
 public class SkateHiding : MonoBehaviour
 {
     public Animator skateAnim;
-    public SkateMovemeentLevel3 skateScript;
+    public SkateFloating skateScript;
     public float timeToActive;
     public float timeToDeactivate;
 

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class LevelManager : MonoBehaviour
+{
+    public int collectables;
+
+    public void AddCollectables(int value)
+    {
+        collectables += value;
+    }
+}
