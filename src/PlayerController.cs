@@ -137,9 +137,8 @@ public class PlayerController : MonoBehaviour
         wallHopDirection.Normalize();
         wallJumpDirection.Normalize();
 
-        // Replaces the Inspector camAnim with this object's own Animator, so the "Shake" flag is
-        // set here.
-        camAnim = GetComponent<Animator>();
+        // Keeps the camera's Animator from the Inspector, so the "Shake" flag reaches the camera.
+        camAnim = camAnim.GetComponent<Animator>();
     }
 
     void FixedUpdate()
@@ -342,7 +341,7 @@ public class PlayerController : MonoBehaviour
             }
         }
         // Wall sliding needs a wall ahead, falling or zero vertical speed, being in the air, and
-        // isWallSlidingActive. That last flag is never set to true here.
+        // isWallSlidingActive, which the WallSliding and NoWallSliding zones turn on and off.
         if (wallCheckHit && rb.velocity.y <= 0 && isGrounded == false && isWallSlidingActive == true)
         {
             isWallSliding = true;
@@ -414,10 +413,11 @@ public class PlayerController : MonoBehaviour
            StartCoroutine(Sucker());
         }
 
-        // Inside a "Slippery Effector" zone, time is sped up and the sprite is tinted. On exit,
-        // speed and jump go back to 6 and 8.
+        // Inside a "Slippery Effector" zone, time is sped up, the sprite is tinted and speed and
+        // jump take the slippery values. On exit, speed and jump go back to 6 and 8.
         if (collision.CompareTag("Slippery Effector"))
         {
+            SlipperyEffectorVariations();
             timeManager.speeded = true;
             timeManager.DoSpeedmotion();
             StartCoroutine(OriginalPitch());
@@ -425,17 +425,20 @@ public class PlayerController : MonoBehaviour
             playerSprite.color = slipperyEffectorColor;
         }
 
-        // Entering a "WallSliding" zone turns on super jump for good. No shown code turns it off.
+        // Entering a "WallSliding" zone turns on wall sliding, and super jump for good. No shown
+        // code turns super jump off.
         if (collision.CompareTag("WallSliding"))
         {
                 isRedMushOn = true;
                 isSuperJump = true;
+                isWallSlidingActive = true;
 
                 camAnim.SetBool("Shake", true);
         }
 
         if (collision.CompareTag("NoWallSliding"))
         {
+            isWallSlidingActive = false;
             camAnim.SetBool("Shake", false);
         }
 
@@ -451,9 +454,7 @@ public class PlayerController : MonoBehaviour
             }
             
             animator.SetBool("IsJumping", false);
-            // The second assignment replaces the first, so only rotation stays frozen.
-            rb.constraints= RigidbodyConstraints2D.FreezePositionX;
-            rb.constraints = RigidbodyConstraints2D.FreezeRotation;
+            rb.constraints = RigidbodyConstraints2D.FreezePositionX | RigidbodyConstraints2D.FreezeRotation;
 
             // Each entry starts another timer. The first one to finish clears the death state.
             StartCoroutine(StopConstraints());
@@ -482,6 +483,8 @@ public class PlayerController : MonoBehaviour
         {
             timeManager.slowed = true;
             timeManager.DoSlowMotion();
+            SlowDownPlayer();
+            StartCoroutine(NormalSpeedAndJump());
 
             StartCoroutine(OriginalPitch());
         }

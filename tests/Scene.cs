@@ -56,6 +56,56 @@ public abstract class Scene
         return o.AddComponent<T>();
     }
 
+    /// <summary>Holds the button for one frame, then lets it go.</summary>
+    protected static void Press(string button)
+    {
+        Input.SetButton(button, true);
+        Engine.Frame();
+        Input.SetButton(button, false);
+    }
+
+    protected static GameObject Ground(float x, float y, float w, float h)
+    {
+        GameObject ground = Box("Ground", x, y, "Ground", w: w, h: h);
+        ground.layer = GroundLayer;
+        return ground;
+    }
+
+    /// <summary>The player as a scene holds it, standing at (x, y) with its checks, camera and time manager.</summary>
+    protected static PlayerController Player(float x = 0, float y = 0.5f)
+    {
+        GameObject p = Box("Player", x, y, "Player", body: true);
+        p.AddComponent<AudioSource>().playOnAwake = false;
+        p.AddComponent<SpriteRenderer>();
+        PlayerController pc = p.AddComponent<PlayerController>();
+        pc.animator = p.AddComponent<Animator>();
+        pc.speed = 5;
+        pc.jumpForce = 8;
+        pc.playerGravity = 1;
+        pc.extaJumpValue = 1;
+        pc.groundCheck = Obj("GroundCheck", x, y - 0.5f, parent: p).transform;
+        pc.wallCheck = Obj("WallCheck", x + 0.5f, y, parent: p).transform;
+        pc.checkRadius = 0.3f;
+        pc.wallCheckDistance = 0.3f;
+        pc.distance = 1.5f;
+        pc.whatIsGround = 1 << GroundLayer;
+        pc.whatIsLadder = 1 << LadderLayer;
+        pc.camAnim = Obj("Main Camera", tag: "MainCamera").AddComponent<Animator>();
+        pc.timeManager = Obj("TimeManager").AddComponent<TimeManagers>();
+        pc.trailEffect = Prefab("Trail");
+        pc.trailEffectPosition = p;
+        pc.landingEffect = Prefab("Landing");
+        pc.startJumpEffect = Prefab("JumpDust");
+        pc.deadFX = Prefab("DeadFX");
+        pc.deadFxPos = p.transform;
+        pc.walkingClip = Clip("walk");
+        pc.jumpClip = Clip("jump");
+        pc.landClip = Clip("land");
+        pc.Death = Clip("death");
+        pc.superJumpSound = Clip("superJump");
+        return pc;
+    }
+
     protected static void Set(object target, string field, object value) =>
         target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
 
