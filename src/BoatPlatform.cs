@@ -35,6 +35,7 @@ public class BoatPlatform : MonoBehaviour
         if (move == true)
         {
             moveSpeed = 1;
+            CheckWhereToFace();
             if (facingRight == true)
             {
                 MoveRight();

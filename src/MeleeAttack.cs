@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Attack reads Fire1 input itself, so it only fires when something calls it every frame.
+/// Attack reads Fire1 input itself, so Update calls it every frame.
 /// </summary>
 public class MeleeAttack : MonoBehaviour
 {
@@ -18,6 +18,12 @@ public class MeleeAttack : MonoBehaviour
         camAnim = camAnim.GetComponent<Animator>();
         playerAnim = playerAnim.GetComponent<Animator>();
     }
+
+    void Update()
+    {
+        Attack();
+    }
+
     public void Attack()
     {
         if (Input.GetButtonDown("Fire1"))

@@ -45,7 +45,7 @@ public class SkateFloating : MonoBehaviour
         }
         if ((facingRight == true && localScale.x < 0f) || (facingRight == false && localScale.x > 0f))
         {
-            // The stored scale is never negated, so the scale written here equals the start scale.
+            localScale.x *= -1f;
             transform.localScale = localScale;
         }
     }

@@ -53,8 +53,8 @@ public class WhenHitStopTime : MonoBehaviour
     }
     IEnumerator StartTimeAgain(float amt)
     {
-        // restoreTime is set before the wait, so the delay does not hold back the ramp.
-        restoreTime = true;
+        // The ramp starts only after the delay, in real time.
         yield return new WaitForSecondsRealtime(amt);
+        restoreTime = true;
     }
 }

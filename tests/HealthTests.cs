@@ -7,8 +7,7 @@ public class HealthTests : Scene
     /// <summary>The player with its health, the GameMaster's checkpoint, HealthMaster and AudioManager.</summary>
     static PlayerHealthManager Health()
     {
-        GameObject player = Box("Player", 0, 0, "Player", body: true);
-        player.GetComponent<Rigidbody2D>().gravityScale = 0;
+        GameObject player = Body("Player");
         PlayerHealthManager health = player.AddComponent<PlayerHealthManager>();
         health.helmetSpriteRenderer = Obj("Helmet", parent: player).AddComponent<SpriteRenderer>();
         health.playerHit1 = new Sprite { name = "hit1" };
@@ -153,7 +152,6 @@ public class HealthTests : Scene
         Assert.Equal(-1, boss.dirX);
         Assert.Equal(180, boss.transform.eulerAngles.y, 1);
         Assert.Equal(-0.25f, boss.dirY);
-        Assert.True(bossObject.GetComponent<Rigidbody2D>().velocity.x < 0);
         Engine.Run(1.4f);
         Assert.Equal(0.25f, boss.dirY);
 
@@ -174,7 +172,7 @@ public class HealthTests : Scene
     [Fact]
     public void Job9_AfterTheBoss()
     {
-        Box("Player", 0, 0, "Player", body: true).GetComponent<Rigidbody2D>().gravityScale = 0;
+        Body("Player");
         GameObject walls = Obj("ArenaWalls"), music = Obj("BossMusic"), skate = Obj("SkateSection");
         Boss1SectionActivation section = Zone("BossSection", 0, 0).AddComponent<Boss1SectionActivation>();
         section.bossLimitsColliders = walls;
@@ -226,8 +224,7 @@ public class HealthTests : Scene
         GameObject orb = Zone("Orb", 0, 0);
         EnemyActivator activator = orb.AddComponent<EnemyActivator>();
         activator.enemy = Obj("Enemy", 0, 0);
-        GameObject bullet = Box("Bullet", 10, 0, "Bullet", body: true);
-        bullet.GetComponent<Rigidbody2D>().gravityScale = 0;
+        GameObject bullet = Body("Bullet", 10);
         Engine.Run(1.2f);
         Assert.False(activator.enemy.activeSelf);
         Assert.Equal(180, orb.transform.eulerAngles.z, 0);

@@ -37,6 +37,14 @@ public abstract class Scene
         return o;
     }
 
+    /// <summary>A tagged body that gravity leaves alone, moved by the test.</summary>
+    protected static GameObject Body(string tag, float x = 0, float y = 0)
+    {
+        GameObject o = Box(tag, x, y, tag, body: true);
+        o.GetComponent<Rigidbody2D>().gravityScale = 0;
+        return o;
+    }
+
     protected static GameObject Zone(string tag, float x, float y, float w = 1, float h = 1) => Box(tag, x, y, tag, true, w, h);
 
     protected static GameObject Prefab(string name)
@@ -108,7 +116,4 @@ public abstract class Scene
 
     protected static void Set(object target, string field, object value) =>
         target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
-
-    protected static T Get<T>(object target, string field) =>
-        (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
 }
