@@ -13,9 +13,7 @@ namespace UnityEngine
         None = 0,
         FreezePositionX = 1,
         FreezePositionY = 2,
-        FreezeRotation = 4,
-        FreezePosition = 3,
-        FreezeAll = 7
+        FreezeRotation = 4
     }
 
     public enum ForceMode2D
@@ -71,7 +69,6 @@ namespace UnityEngine
     {
         public Collider2D collider { get; }
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
 
         internal Collision2D(Collider2D other) { collider = other; }
     }
