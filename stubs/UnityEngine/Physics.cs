@@ -94,7 +94,7 @@ namespace UnityEngine
 
         internal static readonly HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
 
-        static IEnumerable<Collider2D> Colliders() =>
+        static List<Collider2D> Colliders() =>
             Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<Collider2D>().Where(c => c.enabled).ToList();
 
         static bool InMask(Collider2D c, int mask) => (mask & (1 << c.gameObject.layer)) != 0;
@@ -167,7 +167,7 @@ namespace UnityEngine
                 }
             }
 
-            List<Collider2D> colliders = Colliders().ToList();
+            List<Collider2D> colliders = Colliders();
             foreach (Rigidbody2D rb in bodies.Where(b => b.Dynamic))
             {
                 foreach (Collider2D box in colliders.Where(c => c.gameObject == rb.gameObject && !c.isTrigger))
