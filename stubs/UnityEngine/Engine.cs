@@ -66,11 +66,7 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            foreach (GameObject o in objects)
-            {
-                o.destroyed = true;
-                o.components.ForEach(c => c.destroyed = true);
-            }
+            objects.ForEach(MarkDestroyed);
             objects.Clear();
             pending.Clear();
             coroutines.Clear();
@@ -88,6 +84,13 @@ namespace UnityEngine
             Random.rng = new System.Random(0);
             frameCount = 0;
             quit = false;
+        }
+
+        /// <summary>Makes the object and its components compare equal to null from now on.</summary>
+        static void MarkDestroyed(GameObject o)
+        {
+            o.destroyed = true;
+            o.components.ForEach(c => c.destroyed = true);
         }
 
         static bool Live(Component c) => !c.destroyed && c.gameObject.activeInHierarchy;
@@ -168,8 +171,7 @@ namespace UnityEngine
                         go.transform.SetParent(null);
                         foreach (GameObject o in go.Descendants().ToList())
                         {
-                            o.destroyed = true;
-                            o.components.ForEach(c => c.destroyed = true);
+                            MarkDestroyed(o);
                             objects.Remove(o);
                         }
                     }
