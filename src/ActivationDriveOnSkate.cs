@@ -3,12 +3,12 @@ using UnityEngine;
 public class ActivationDriveOnSkate : MonoBehaviour
 {
     public Rigidbody2D playerRb;
-    public SkateFloating skateContr;
+    public SkateDrivingController skateContr;
     public GameObject skateAudio;
     void Start()
     {
         playerRb = FindObjectOfType<PlayerController>().gameObject.GetComponent<Rigidbody2D>();
-        skateContr = FindObjectOfType<SkateFloating>();
+        skateContr = FindObjectOfType<SkateDrivingController>();
         skateContr.enabled = false;
     }
 

@@ -11,8 +11,11 @@ public class LevelTests : Scene
     {
         Ground(0, -0.5f, 80, 1);
         PlayerController pc = Player();
+        SkateFloating drone = Obj("Drone", 20, 5).AddComponent<SkateFloating>();
+        drone.Waypoint1 = Obj("W0", 18);
+        drone.Waypoint2 = Obj("W9", 25);
         GameObject skate = Zone("Skate", 5, 0.5f);
-        SkateFloating floating = skate.AddComponent<SkateFloating>();
+        SkateFloating floating = skate.AddComponent<SkateDrivingController>();
         floating.Waypoint1 = Obj("W1", 3);
         floating.Waypoint2 = Obj("W2", 8);
         ActivationDriveOnSkate drive = skate.AddComponent<ActivationDriveOnSkate>();
@@ -20,6 +23,7 @@ public class LevelTests : Scene
         drive.skateAudio.SetActive(false);
         Engine.Run(0.5f);
         Assert.Equal(5, skate.transform.position.x);
+        Assert.True(drone.enabled && drone.transform.position.x > 22);
 
         pc.transform.position = new Vector3(5, 0.5f);
         Engine.Run(0.5f);
