@@ -9,6 +9,7 @@ public class WhenHitStopTime : MonoBehaviour
 {
     float speed;
     bool restoreTime;
+    IEnumerator waitRoutine;
 
     void Start()
     {
@@ -41,9 +42,13 @@ public class WhenHitStopTime : MonoBehaviour
 
         if (delay > 0f)
         {
-            // A new enumerator is passed here, so this stops nothing that is already running.
-            StopCoroutine(StartTimeAgain(delay));
-            StartCoroutine(StartTimeAgain(delay));
+            // Stops the earlier hit's wait, so it cannot start the ramp during this delay.
+            if (waitRoutine != null)
+            {
+                StopCoroutine(waitRoutine);
+            }
+            waitRoutine = StartTimeAgain(delay);
+            StartCoroutine(waitRoutine);
         }
         else
         {

@@ -577,6 +577,8 @@ public class LevelTests : Scene
         Assert.Equal(1, Time.timeScale);
 
         hit.StopTime(0.1f, 2, 1);
+        Engine.Run(0.5f);
+        hit.StopTime(0.1f, 2, 1);
         Engine.Run(0.9f);
         Assert.Equal(0.1f, Time.timeScale);
         Engine.Run(1.5f);
