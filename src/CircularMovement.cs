@@ -21,7 +21,7 @@ public class CircularMovement : MonoBehaviour
         // one full circle takes about 3.14 seconds.
         angle = angle + Time.deltaTime * angularSpeed;
 
-        if (angle >= 360f)
+        if (angle >= 2f * Mathf.PI)
         {
             angle = 0f;
         }

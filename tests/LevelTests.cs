@@ -297,6 +297,14 @@ public class LevelTests : Scene
         Input.SetAxis("Vertical", 0);
         Engine.Frame();
         Assert.Equal(0, effector.rotationalOffset);
+
+        Set(circular, "angularSpeed", 20f);
+        for (int i = 0; i < 1200; i++)
+        {
+            Vector3 before = circle.transform.position;
+            Engine.Frame();
+            Assert.InRange((circle.transform.position - before).magnitude, 0, 0.7f);
+        }
     }
 
     [Fact]
