@@ -14,7 +14,14 @@ public class ActivationDriveOnSkate : MonoBehaviour
 
     void Update()
     {
-        
+        // Holding ControlVehicle while riding this skate gets the player off it.
+        if (playerRb.transform.parent == transform && Input.GetButton("ControlVehicle"))
+        {
+            playerRb.isKinematic = false;
+            skateContr.enabled = false;
+            playerRb.transform.parent = null;
+            skateAudio.SetActive(false);
+        }
     }
 
 
@@ -29,16 +36,6 @@ public class ActivationDriveOnSkate : MonoBehaviour
             skateContr.enabled = true;
             collision.transform.parent = transform;
             skateAudio.SetActive(true);
-
-            // This is read only on the entering frame, so holding ControlVehicle then reverts the
-            // mount at once.
-            if (Input.GetButton("ControlVehicle"))
-            {
-                playerRb.isKinematic = false;
-                skateContr.enabled = false;
-                collision.transform.parent = null;
-                skateAudio.SetActive(false);
-            }
         }
     }
 }

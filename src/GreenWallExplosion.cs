@@ -61,8 +61,9 @@ public class GreenWallExplosion : MonoBehaviour
                 canDisolve = true;
                 audioSource.PlayOneShot(greenWallExplosion);
                 StartCoroutine(LightsOff());
-                // Destruction is scheduled timeToDestroy seconds from now.
-                Destroy(gameObject, timeToDestroy);
+                // Destruction is scheduled timeToDestroy seconds from now, but not before LightsOff
+                // has turned the lights off.
+                Destroy(gameObject, Mathf.Max(timeToDestroy, 2f));
             }
         }
         

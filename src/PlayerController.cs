@@ -114,6 +114,7 @@ public class PlayerController : MonoBehaviour
    
     private bool isJumping;
     bool deathSoundActive;
+    bool walkingSoundActive;
 
     public AudioClip superJumpSound;
     public bool isSuperJump;
@@ -121,6 +122,8 @@ public class PlayerController : MonoBehaviour
     bool DeadFxActive = false;
     public GameObject deadFX;
     public Transform deadFxPos;
+
+    IEnumerator suckerRoutine;
 
     void Start()
     {
@@ -178,13 +181,15 @@ public class PlayerController : MonoBehaviour
             if (!audioSource.isPlaying)
             {
                 audioSource.PlayOneShot(walkingClip);
+                walkingSoundActive = true;
             }
         }
-        else if (isMoving == false)
+        else if (isMoving == false && walkingSoundActive)
         {
-            // Stops any sound on this source, including jump or land clips, whenever there is no
-            // horizontal input.
+            // Stops the walking steps once the horizontal input ends, so jump, land and death
+            // clips played without input are not cut off.
             audioSource.Stop();
+            walkingSoundActive = false;
         }
 
        
@@ -410,7 +415,8 @@ public class PlayerController : MonoBehaviour
     {
         if (collision.CompareTag("FlyingSaucer"))
         {
-           StartCoroutine(Sucker());
+           suckerRoutine = Sucker();
+           StartCoroutine(suckerRoutine);
         }
 
         // Inside a "Slippery Effector" zone, time is sped up, the sprite is tinted and speed and
@@ -496,8 +502,9 @@ public class PlayerController : MonoBehaviour
     {
         if (collision.CompareTag("FlyingSaucer"))
         {
-            // Leaving the saucer sets playerGravity to 1. It stays 1 for later steps, whatever
-            // value the Inspector had.
+            // Leaving the saucer stops a Sucker that is still waiting and sets playerGravity to 1.
+            // It stays 1 for later steps, whatever value the Inspector had.
+            StopCoroutine(suckerRoutine);
             playerGravity = 1;
             rb.gravityScale = playerGravity;
             Rotation();

@@ -24,8 +24,8 @@ public class WhenHitStopTime : MonoBehaviour
             if (Time.timeScale < 1f)
             {
                 // Grows by deltaTime * speed. deltaTime itself is scaled, so the ramp speeds up as
-                // timeScale rises.
-                Time.timeScale += Time.deltaTime * speed;
+                // timeScale rises. At timeScale 0, deltaTime is 0, so the ramp starts in real time.
+                Time.timeScale += (Time.timeScale > 0f ? Time.deltaTime : Time.unscaledDeltaTime) * speed;
             }
             else
             {

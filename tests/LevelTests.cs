@@ -33,6 +33,8 @@ public class LevelTests : Scene
         Engine.Run(1f);
         Assert.Equal(-1, skate.transform.localScale.x);
         Assert.True(skate.transform.position.x < 8);
+        Press("ControlVehicle");
+        Assert.False(pc.GetComponent<Rigidbody2D>().isKinematic || pc.transform.parent || floating.enabled);
 
         SkateHiding hiding = Obj("SkateEnd").AddComponent<SkateHiding>();
         hiding.skateAnim = hiding.gameObject.AddComponent<Animator>();
@@ -392,6 +394,11 @@ public class LevelTests : Scene
         green.greenWallExplosion = Clip("boom");
         green.timeToDestroy = 3;
         green.lights = new[] { Obj("Light") };
+        GreenWallExplosion quick = Source<GreenWallExplosion>(Box("Quick", 5, 0));
+        quick.gameObject.AddComponent<SpriteRenderer>();
+        quick.shotsToExplosion = 1;
+        quick.lights = new[] { Obj("Light2") };
+        Body("Bullet", 5.9f);
         Rigidbody2D debris = Obj("Debris").AddComponent<Rigidbody2D>();
         debris.gravityScale = 0;
         debris.gameObject.AddComponent<ExplosionObject>().forceDirection = new Vector2(100, 200);
@@ -415,6 +422,7 @@ public class LevelTests : Scene
         Assert.False(wall == null);
         Engine.Run(1f);
         Assert.True(wall == null);
+        Assert.False(quick.lights[0].activeSelf);
     }
 
     [Fact]
@@ -590,6 +598,9 @@ public class LevelTests : Scene
         Engine.Run(0.9f);
         Assert.Equal(0.1f, Time.timeScale);
         Engine.Run(1.5f);
+        Assert.Equal(1, Time.timeScale);
+        hit.StopTime(0, 2, 0);
+        Engine.Run(2f);
         Assert.Equal(1, Time.timeScale);
     }
 

@@ -49,6 +49,8 @@ public class PlayerTests : Scene
         Assert.True(pc.animator.GetBool("IsJumping"));
         Assert.Contains(pc.jumpClip, audio.played);
         Assert.Equal(1, Count("JumpDust"));
+        Engine.Run(0.1f);
+        Assert.True(audio.isPlaying);
         for (int jump = 0; jump < 3; jump++)
         {
             Engine.Run(0.3f);
@@ -171,6 +173,11 @@ public class PlayerTests : Scene
         Engine.Run(0.1f);
         Assert.Equal(1, rb.gravityScale);
         Assert.Equal(180, pc.transform.eulerAngles.z, 1);
+        MoveTo(10);
+        Engine.Run(0.1f);
+        MoveTo(0);
+        Engine.Run(0.6f);
+        Assert.Equal(1, rb.gravityScale);
         pc.transform.eulerAngles = Vector3.zero;
         Set(pc, "top", false);
         Engine.Run(1f);
