@@ -8,11 +8,12 @@ public class DestroyOnCollision : MonoBehaviour
     void OnCollisionEnter2D(Collision2D collision)
     {
 
-        // Only a collider tagged Ground starts the half-second removal of objectToDestroy.
+        // Only a collider tagged Ground starts the removal of objectToDestroy, timeToDestroy
+        // seconds later.
         if (collision.collider.CompareTag("Ground"))
         {
             Debug.Log("dfdfddddddddddddddddd");
-            Destroy(objectToDestroy, 0.5f);
+            Destroy(objectToDestroy, timeToDestroy);
         }
             
     }

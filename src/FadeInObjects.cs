@@ -29,10 +29,10 @@ public class FadeInObjects : MonoBehaviour
     IEnumerator FadeIn()
     {
         // Alpha rises 0.05 every 0.05 seconds, about one second from clear to opaque.
-        for (float f = 0.05f; f <= 1f; f += 0.05f)
+        for (int step = 1; step <= 20; step++)
         {
             Color col = rend.material.color;
-            col.a = f;
+            col.a = step * 0.05f;
             rend.material.color = col;
             yield return new WaitForSeconds(0.05f);
         }
