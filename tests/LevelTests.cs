@@ -52,7 +52,6 @@ public class LevelTests : Scene
         disolve.playerController = pc;
         disolve.playerAudio = pc.GetComponent<AudioSource>();
         disolve.timeToDeact = 0.5f;
-        pc.transform.parent = null;
         pc.transform.position = new Vector3(30, 0.5f);
         Engine.Run(1.1f);
         Assert.Equal(0, material.GetFloat("_Fade"));
