@@ -453,7 +453,7 @@ public class LevelTests : Scene
         Assert.InRange(fading.color.a, 0.7f, 0.8f);
         Assert.False(flicker.light1.activeSelf);
         Engine.Run(1.1f);
-        Assert.True(sprite.material.color.a >= 0.95f);
+        Assert.Equal(1, sprite.material.color.a);
         Assert.Equal(0, sprite.material.GetFloat("_Fade"));
         Assert.False(disable.animtr.enabled);
         Assert.Equal(disable.spriteObj, sprite.sprite);
