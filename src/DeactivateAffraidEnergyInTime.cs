@@ -34,11 +34,11 @@ public class DeactivateAffraidEnergyInTime : MonoBehaviour
         {
             // Coroutines stop when this object is destroyed, so the first one to finish ends any
             // started by later entries.
-            StartCoroutine(DeactivateAngryEnergy());
+            StartCoroutine(DeactivateAffraidEnergy());
         }
     }
 
-    IEnumerator DeactivateAngryEnergy()
+    IEnumerator DeactivateAffraidEnergy()
     {
         yield return new WaitForSeconds(timeToDeactivate);
 
