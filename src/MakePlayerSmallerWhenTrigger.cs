@@ -8,21 +8,21 @@ public class MakePlayerSmallerWhenTrigger : MonoBehaviour
     public Vector3 originalScale;
     public Vector3 scaleForJumpingWalls;
 
-    Vector3 temp;
+    Vector3 scale;
 
     void Start()
     {
         // Holds the starting scale until a "WallSliding" zone replaces it.
-        temp = transform.localScale;
+        scale = transform.localScale;
     }
 
     private void OnTriggerEnter2D(Collider2D collision)
     {
         if (collision.CompareTag("WallSliding"))
         {
-            temp = scaleForJumpingWalls;
+            scale = scaleForJumpingWalls;
 
-            transform.localScale = temp;
+            transform.localScale = scale;
         }
     }
 }
