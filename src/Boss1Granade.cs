@@ -22,6 +22,6 @@ public class Boss1Granade : MonoBehaviour
         Destroy(gameObject, 0.5f);
 
         // The explosion is placed at this object's position with z forced to 0.
-        GameObject expl = Instantiate(explosion, new Vector3(transform.position.x, transform.position.y, 0f), Quaternion.identity);
+        Instantiate(explosion, new Vector3(transform.position.x, transform.position.y, 0f), Quaternion.identity);
     }
 }
