@@ -33,7 +33,7 @@ public class HealthTests : Scene
     static string[] Sounds => AudioManager.instance.GetComponent<AudioSource>().played.Select(c => c.name).ToArray();
 
     [Fact]
-    public void Job6_TakeDamage()
+    public void TakeDamage()
     {
         PlayerHealthManager health = Health();
         RespawnWhenDying spikes = Zone("Spikes", 5, 0).AddComponent<RespawnWhenDying>();
@@ -75,7 +75,7 @@ public class HealthTests : Scene
     }
 
     [Fact]
-    public void Job7_DieAndRespawnAtTheCheckpoint()
+    public void DieAndRespawnAtTheCheckpoint()
     {
         PlayerHealthManager health = Health();
         HealthMaster master = Object.FindObjectOfType<HealthMaster>();
@@ -115,7 +115,7 @@ public class HealthTests : Scene
     }
 
     [Fact]
-    public void Job8_BossFight()
+    public void BossFight()
     {
         PlayerHealthManager health = Health();
         Ground(4, -0.5f, 20, 1);
@@ -170,7 +170,7 @@ public class HealthTests : Scene
     }
 
     [Fact]
-    public void Job9_AfterTheBoss()
+    public void AfterTheBoss()
     {
         Body("Player");
         GameObject walls = Obj("ArenaWalls"), music = Obj("BossMusic"), skate = Obj("SkateSection");
@@ -207,7 +207,7 @@ public class HealthTests : Scene
     }
 
     [Fact]
-    public void Job10_KillAnEnemy()
+    public void KillAnEnemy()
     {
         EnemyController enemy = Obj("Enemy", 3, 1).AddComponent<EnemyController>();
         enemy.enemyDeadEffects = Prefab("EnemyDeadFX");
@@ -219,7 +219,7 @@ public class HealthTests : Scene
     }
 
     [Fact]
-    public void Job11_OrbBecomesAnEnemy()
+    public void OrbBecomesAnEnemy()
     {
         GameObject orb = Zone("Orb", 0, 0);
         EnemyActivator activator = orb.AddComponent<EnemyActivator>();

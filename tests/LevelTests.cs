@@ -7,7 +7,7 @@ using Xunit;
 public class LevelTests : Scene
 {
     [Fact]
-    public void Job12_RideTheSkate()
+    public void RideTheSkate()
     {
         Ground(0, -0.5f, 80, 1);
         PlayerController pc = Player();
@@ -73,7 +73,7 @@ public class LevelTests : Scene
     }
 
     [Fact]
-    public void Job13_EnergyLooks()
+    public void EnergyLooks()
     {
         GameObject player = Body("Player", -10);
         var pieces = new Dictionary<string, GameObject>();
@@ -141,7 +141,7 @@ public class LevelTests : Scene
     }
 
     [Fact]
-    public void Job14_ThingsRevealedByATrigger()
+    public void ThingsRevealedByATrigger()
     {
         GameObject player = Body("Player");
         GameObject zone = Zone("Button", 5, 0);
@@ -184,7 +184,7 @@ public class LevelTests : Scene
     }
 
     [Fact]
-    public void Job15_IntroPortalAndPlayerSize()
+    public void IntroPortalAndPlayerSize()
     {
         Ground(0, -0.5f, 80, 1);
         PlayerController pc = Player();
@@ -235,7 +235,7 @@ public class LevelTests : Scene
     }
 
     [Fact]
-    public void Job16_MovingPlatforms()
+    public void MovingPlatforms()
     {
         FloatingPlatform floating = Obj("Floating", 1, 0).AddComponent<FloatingPlatform>();
         floating.Waypoint1 = Obj("W1", 0);
@@ -309,7 +309,7 @@ public class LevelTests : Scene
     }
 
     [Fact]
-    public void Job17_FallingAndShakingPlatforms()
+    public void FallingAndShakingPlatforms()
     {
         GameObject falling = Box("Falling", 0, 0, body: true, w: 3);
         Rigidbody2D fallingBody = falling.GetComponent<Rigidbody2D>();
@@ -351,7 +351,7 @@ public class LevelTests : Scene
     }
 
     [Fact]
-    public void Job18_Removal()
+    public void Removal()
     {
         GameObject timed = Obj("Timed");
         timed.AddComponent<Destroy>();
@@ -385,7 +385,7 @@ public class LevelTests : Scene
     }
 
     [Fact]
-    public void Job19_BreakableWallAndDebris()
+    public void BreakableWallAndDebris()
     {
         GameObject wall = Box("Wall", 0, 0);
         SpriteRenderer sprite = wall.AddComponent<SpriteRenderer>();
@@ -425,7 +425,7 @@ public class LevelTests : Scene
     }
 
     [Fact]
-    public void Job20_FadesDissolvesAndFlicker()
+    public void FadesDissolvesAndFlicker()
     {
         GameObject ghost = Zone("Ghost", 5, 0);
         SpriteRenderer sprite = ghost.AddComponent<SpriteRenderer>();
@@ -464,7 +464,7 @@ public class LevelTests : Scene
     }
 
     [Fact]
-    public void Job21_FootprintsAndSplashes()
+    public void FootprintsAndSplashes()
     {
         GameObject player = Body("Player");
         WalkingFootprints prints = player.AddComponent<WalkingFootprints>();
@@ -499,7 +499,7 @@ public class LevelTests : Scene
     }
 
     [Fact]
-    public void Job22_Sounds()
+    public void Sounds()
     {
         GameObject player = Body("Player", -10);
         PlayClipOnTrigger onBullet = Source<PlayClipOnTrigger>(Zone("Clip", 0, 0));
@@ -536,7 +536,7 @@ public class LevelTests : Scene
     }
 
     [Fact]
-    public void Job23_Camera()
+    public void CameraFollowParallaxAndShake()
     {
         GameObject player = Body("Player");
         GameObject cam = Obj("Main Camera", tag: "MainCamera");
@@ -580,7 +580,7 @@ public class LevelTests : Scene
     }
 
     [Fact]
-    public void Job24_HitStop()
+    public void HitStop()
     {
         WhenHitStopTime hit = Obj("HitStop").AddComponent<WhenHitStopTime>();
         Engine.Frame();
@@ -604,7 +604,7 @@ public class LevelTests : Scene
     }
 
     [Fact]
-    public void Job25_MenuAndSceneChange()
+    public void MenuAndSceneChange()
     {
         MainMenu menu = Obj("Menu").AddComponent<MainMenu>();
         menu.mainMenu = Obj("Main");
@@ -635,7 +635,7 @@ public class LevelTests : Scene
     }
 
     [Fact]
-    public void Job26_CollectableAddsItsValueSpawnsItsEffectAndGoes()
+    public void CollectableAddsItsValueSpawnsItsEffectAndGoes()
     {
         LevelManager level = Obj("LevelManager").AddComponent<LevelManager>();
         GameObject coin = Zone("Coin", 3, 0);

@@ -5,7 +5,7 @@ using Xunit;
 public class PlayerTests : Scene
 {
     [Fact]
-    public void Job1_RunAndTurn()
+    public void RunAndTurn()
     {
         Ground(0, -0.5f, 40, 1);
         PlayerController pc = Player();
@@ -34,7 +34,7 @@ public class PlayerTests : Scene
     }
 
     [Fact]
-    public void Job2_JumpExtraJumpsAndLanding()
+    public void JumpExtraJumpsAndLanding()
     {
         Ground(0, -0.5f, 40, 1);
         PlayerController pc = Player();
@@ -67,7 +67,7 @@ public class PlayerTests : Scene
     }
 
     [Fact]
-    public void Job3_ClimbALadder()
+    public void ClimbALadder()
     {
         Ground(0, -0.5f, 40, 1);
         PlayerController pc = Player();
@@ -94,7 +94,7 @@ public class PlayerTests : Scene
     }
 
     [Fact]
-    public void Job4_WallSectionSlideHopJumpAndSuperJump()
+    public void WallSectionSlideHopJumpAndSuperJump()
     {
         Ground(0, -0.5f, 40, 1);
         Ground(3, 10, 1, 20);
@@ -145,7 +145,7 @@ public class PlayerTests : Scene
     }
 
     [Fact]
-    public void Job5_ZonesThatChangeThePlayerAndTime()
+    public void ZonesThatChangeThePlayerAndTime()
     {
         Ground(0, -0.5f, 80, 1);
         PlayerController pc = Player();
