@@ -28,6 +28,9 @@ namespace UnityEngine
         /// <summary>Every object in the scene, for the host to look at.</summary>
         public static IReadOnlyList<GameObject> Objects => objects;
 
+        /// <summary>The components of type T on active objects.</summary>
+        internal static IEnumerable<T> Active<T>() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>();
+
         public static void Frame()
         {
             if (quit)

@@ -95,7 +95,7 @@ namespace UnityEngine
         internal static readonly HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
 
         static List<Collider2D> Colliders() =>
-            Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<Collider2D>().Where(c => c.enabled).ToList();
+            Engine.Active<Collider2D>().Where(c => c.enabled).ToList();
 
         static bool InMask(Collider2D c, int mask) => (mask & (1 << c.gameObject.layer)) != 0;
 
@@ -150,7 +150,7 @@ namespace UnityEngine
 
         internal static void Step(float dt)
         {
-            List<Rigidbody2D> bodies = Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<Rigidbody2D>().ToList();
+            List<Rigidbody2D> bodies = Engine.Active<Rigidbody2D>().ToList();
             foreach (Rigidbody2D rb in bodies)
             {
                 if (rb.Dynamic)
