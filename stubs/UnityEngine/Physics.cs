@@ -168,11 +168,12 @@ namespace UnityEngine
             }
 
             List<Collider2D> colliders = Colliders();
+            List<Collider2D> walls = colliders.Where(c => !c.isTrigger && !(c.GetComponent<Rigidbody2D>()?.Dynamic ?? false)).ToList();
             foreach (Rigidbody2D rb in bodies.Where(b => b.Dynamic))
             {
                 foreach (Collider2D box in colliders.Where(c => c.gameObject == rb.gameObject && !c.isTrigger))
                 {
-                    foreach (Collider2D wall in colliders.Where(c => !c.isTrigger && c.gameObject != rb.gameObject && !(c.GetComponent<Rigidbody2D>()?.Dynamic ?? false)))
+                    foreach (Collider2D wall in walls.Where(c => c.gameObject != rb.gameObject))
                     {
                         Vector2 o = Overlap(box, wall);
                         if (o.x <= 0f || o.y <= 0f)
